@@ -1,0 +1,26 @@
+using System;
+
+namespace Zallarel.ExpertSystem.Interop
+{
+    internal class InstanceSystemHandle : SystemHandle
+    {
+        public InstanceSystemHandle(IntPtr instanceHandle, EnvironmentSystemHandle theEnv)
+        {
+            // Wraps an existing native instance pointer; creation happens elsewhere.
+            Handle = SysCall(() => instanceHandle);
+        }
+
+        protected override bool ReleaseHandle()
+        {
+            if (Handle != null)
+            {
+                // Handle is cleared after release so the native instance is released once per
+                // wrapper.
+                UnsafeNativeMethods.CLIPS_ReleaseInstance(Handle);
+                Handle = null;
+            }
+
+            return true;
+        }
+    }
+}
