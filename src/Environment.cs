@@ -224,8 +224,12 @@ namespace Zallarel.ExpertSystem
             return new InstanceAddressValue(instance, this);
         }
 
+        /// <summary>
+        /// Runs the CLIPS command loop on the console; it never returns, and (exit) ends the process.
+        /// </summary>
         public void CommandLoop()
         {
+            UnsafeNativeMethods.CLIPS_CommandLoop(this._handle);
         }
 
         /// <summary>
@@ -258,8 +262,8 @@ namespace Zallarel.ExpertSystem
         /// <exception cref="System.NotImplementedException"/>
         internal PrimitiveValue ConvertDataObject(DATA_OBJECT dataObject)
         {
-            // Multifields expand into a list; single-field types go to ConvertSingleFieldValue;
-            // anything else, including RVOID at this level, throws ArgumentException.
+            // Multifields expand into a list; single-field types and RVOID go to
+            // ConvertSingleFieldValue; anything else throws ArgumentException.
             switch (dataObject.type)
             {
                 case DATA_OBJECT_TYPE.MULTIFIELD:
@@ -267,7 +271,7 @@ namespace Zallarel.ExpertSystem
                     // below begin yields an empty list.
                     List<PrimitiveValue> fields = new List<PrimitiveValue>();
                     // Walk from begin to end.
-                    for (int i = dataObject.begin; i <= dataObject.end; ++i)
+                    for (long i = dataObject.begin; i <= dataObject.end; ++i)
                 {
                         @field clipsField = UnsafeNativeMethods.GetMF(dataObject.value, i);
 
@@ -287,6 +291,7 @@ namespace Zallarel.ExpertSystem
                 case DATA_OBJECT_TYPE.FACT_ADDRESS:
                 case DATA_OBJECT_TYPE.INSTANCE_ADDRESS:
                 case DATA_OBJECT_TYPE.INSTANCE_NAME:
+                case DATA_OBJECT_TYPE.RVOID:
                     return ConvertSingleFieldValue(dataObject.type, dataObject.value);
                 
                 default:
@@ -340,8 +345,7 @@ namespace Zallarel.ExpertSystem
                 case DATA_OBJECT_TYPE.INSTANCE_NAME:
                     return new InstanceNameValue(value);
 
-                // RVOID can only be reached through a multifield field, since ConvertDataObject
-                // rejects it at top level.
+                // A void result, such as printout's.
                 case DATA_OBJECT_TYPE.RVOID:
                     return new VoidValue();
 

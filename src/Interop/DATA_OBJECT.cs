@@ -14,12 +14,12 @@ namespace Zallarel.ExpertSystem.Interop
         public DATA_OBJECT_TYPE type;
         public IntPtr value;
 
-        // Used by multifield only.
-        public int begin;
-        public int end;
+        // Used by multifield only: 0-based indexes of the fields, C long in the native layout.
+        public long begin;
+        public long end;
         public IntPtr next;
 
-        public int Length
+        public long Length
         {
             get
             {

@@ -9,12 +9,14 @@ namespace Zallarel.ExpertSystem.Interop
             // Asserting happens during construction; the stored handle is whatever the native
             // assert returns.
             Handle = SysCall(() => UnsafeNativeMethods.CLIPS_AssertString(theEnv, text));
+            this.Hold(theEnv, UnsafeNativeMethods.CLIPS_RetainFact);
         }
 
         public FactSystemHandle(IntPtr factHandle, EnvironmentSystemHandle theEnv)
         {
             // Wraps an existing native fact pointer without asserting anything new.
             Handle = SysCall(() => factHandle);
+            this.Hold(theEnv, UnsafeNativeMethods.CLIPS_RetainFact);
         }
 
         protected override bool ReleaseHandle()
@@ -23,7 +25,7 @@ namespace Zallarel.ExpertSystem.Interop
             {
                 // Releasing gives up this wrapper's reference to the native fact; Handle is
                 // cleared so it happens once.
-                UnsafeNativeMethods.CLIPS_ReleaseFact(Handle);
+                UnsafeNativeMethods.CLIPS_ReleaseFact(this.Owner, Handle.Value);
                 Handle = null;
             }
 

@@ -8,6 +8,7 @@ namespace Zallarel.ExpertSystem.Interop
         {
             // Wraps an existing native instance pointer; creation happens elsewhere.
             Handle = SysCall(() => instanceHandle);
+            this.Hold(theEnv, UnsafeNativeMethods.CLIPS_RetainInstance);
         }
 
         protected override bool ReleaseHandle()
@@ -16,7 +17,7 @@ namespace Zallarel.ExpertSystem.Interop
             {
                 // Handle is cleared after release so the native instance is released once per
                 // wrapper.
-                UnsafeNativeMethods.CLIPS_ReleaseInstance(Handle);
+                UnsafeNativeMethods.CLIPS_ReleaseInstance(this.Owner, Handle.Value);
                 Handle = null;
             }
 
