@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Zallarel.ExpertSystem.Interop;
 
 namespace Zallarel.ExpertSystem
@@ -51,6 +52,17 @@ namespace Zallarel.ExpertSystem
             // The stored value is boxed as a double, so this unbox cast needs the value set by a
             // FloatValue constructor.
             return (double)value._value;
+        }
+
+        /// <summary>
+        /// Converts the current instance data to its <see cref="System.String"/> form as CLIPS prints a float:
+        /// 15 significant digits, with a decimal point where there is no exponent.
+        /// </summary>
+        /// <returns>The printed float, such as 3.0 or 2.5.</returns>
+        public override string ToString()
+        {
+            string text = ((double)this._value).ToString("G15", CultureInfo.InvariantCulture);
+            return text.IndexOfAny(new[] { '.', 'E', 'N', 'I' }) < 0 ? text + ".0" : text;
         }
 
         TypeCode IConvertible.GetTypeCode()

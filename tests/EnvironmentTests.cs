@@ -141,6 +141,7 @@ namespace Zallarel.ExpertSystem.Tests
         {
             FloatValue number = (FloatValue)this._env.Eval("2.5");
             Assert.Equal(2.5, (double)number);
+            Assert.Equal("3.0", this._env.Eval("(float 3)").ToString());
             Assert.Equal(2.5m, Convert.ToDecimal(number));
             Assert.Throws<InvalidCastException>(() => Convert.ToDateTime(number));
             Assert.Equal(-7L, (long)(IntegerValue)this._env.Eval("-7"));
