@@ -61,8 +61,9 @@ namespace Zallarel.ExpertSystem
         /// <returns>The printed float, such as 3.0 or 2.5.</returns>
         public override string ToString()
         {
-            string text = ((double)this._value).ToString("G15", CultureInfo.InvariantCulture);
-            return text.IndexOfAny(new[] { '.', 'E', 'N', 'I' }) < 0 ? text + ".0" : text;
+            double value = (double)this._value;
+            string text = value.ToString("G15", CultureInfo.InvariantCulture);
+            return double.IsFinite(value) && text.IndexOfAny(new[] { '.', 'E' }) < 0 ? text + ".0" : text;
         }
 
         TypeCode IConvertible.GetTypeCode()

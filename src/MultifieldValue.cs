@@ -35,6 +35,9 @@ namespace Zallarel.ExpertSystem
             get { return this.Fields[index]; }
         }
 
+        /// <summary>
+        /// Gets the fields that the base value holds.
+        /// </summary>
         private List<PrimitiveValue> Fields
         {
             get { return (List<PrimitiveValue>)this._value; }
