@@ -133,9 +133,7 @@ namespace Zallarel.ExpertSystem
 
         string IConvertible.ToString(IFormatProvider provider)
         {
-            // The format provider is ignored, so the current culture decides the decimal
-            // separator.
-            return Convert.ToString(this._value);
+            return Convert.ToString(this._value, provider);
         }
 
         object IConvertible.ToType(Type conversionType, IFormatProvider provider)
