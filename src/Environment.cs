@@ -218,7 +218,7 @@ namespace Zallarel.ExpertSystem
             IntPtr instance = UnsafeNativeMethods.CLIPS_MakeInstance(this._handle, makeCommand);
             if (IntPtr.Zero == instance)
             {
-                throw new ExpertSystemException(0, SR.Environment_FiledMakeInstanceFormat(makeCommand));
+                throw new ExpertSystemException(0, SR.Environment_FailedMakeInstanceFormat(makeCommand));
             }
 
             return new InstanceAddressValue(instance, this);

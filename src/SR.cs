@@ -64,7 +64,7 @@ namespace Zallarel.ExpertSystem
         /// <summary>
         /// Formats the message for an instance that is not made.
         /// </summary>
-        internal static string Environment_FiledMakeInstanceFormat(string makeCommand)
+        internal static string Environment_FailedMakeInstanceFormat(string makeCommand)
         {
             return string.Format("Cannot make instance {0}.", makeCommand);
         }
