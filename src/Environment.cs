@@ -104,7 +104,7 @@ namespace Zallarel.ExpertSystem
             // passes silently.
             if (returnValue == RETCODE.FALSE)
             {
-                throw new ExpertSystem.Interop.ExpertSystemException((int)returnValue, SR.Environment_LoadFactsFormat(filename));
+                throw new ExpertSystemException((int)returnValue, SR.Environment_LoadFactsFormat(filename));
             }
         }
 
@@ -272,14 +272,14 @@ namespace Zallarel.ExpertSystem
                     List<PrimitiveValue> fields = new List<PrimitiveValue>();
                     // Walk from begin to end.
                     for (long i = dataObject.begin; i <= dataObject.end; ++i)
-                {
+                    {
                         @field clipsField = UnsafeNativeMethods.GetMF(dataObject.value, i);
 
                         // Each field's type is stored as a 16-bit value and cast back to the byte
                         // enum before conversion.
                         PrimitiveValue primitiveField = ConvertSingleFieldValue((DATA_OBJECT_TYPE)clipsField.type, clipsField.value);
                         fields.Add(primitiveField);
-                }
+                    }
 
                     return new MultifieldValue(fields);
 
@@ -310,7 +310,7 @@ namespace Zallarel.ExpertSystem
         {
             // EXTERNAL_ADDRESS reaches the default branch and throws NotImplementedException even
             // though ConvertDataObject accepts it.
-            switch ((DATA_OBJECT_TYPE)type)
+            switch (type)
             {
                 #region Primitive types conversion
 
