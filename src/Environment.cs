@@ -13,7 +13,7 @@ namespace Zallarel.ExpertSystem
         #region Fields
 
         /// <summary>
-        /// The unmanged handle.
+        /// The unmanaged handle.
         /// </summary>
         private EnvironmentSystemHandle _handle;
 
@@ -58,7 +58,7 @@ namespace Zallarel.ExpertSystem
         }
 
         /// <summary>
-        /// Resets the knowledge base to its initial state by first removing all partial matches and activations,removing all facts from the fact-list, then adding the initial-fact to the fact-list, and finally asserting all facts corresponding to deffacts constructs.
+        /// Resets the knowledge base to its initial state by first removing all partial matches and activations, removing all facts from the fact-list, then adding the initial-fact to the fact-list, and finally asserting all facts corresponding to deffacts constructs.
         /// </summary>
         public void Reset()
         {
@@ -112,7 +112,7 @@ namespace Zallarel.ExpertSystem
         ///  Execute rule engine for limited number of rule activation.
         /// </summary>
         /// <param name="runLimit">Given number to limit times of rule firing.</param>
-        /// <returns>Count of CLIPS unmanaged native method.</returns>
+        /// <returns>The number of rules fired.</returns>
         public long Run(long runLimit)
         {
             // The native call receives the limit unchanged; the return value is passed straight
@@ -123,7 +123,7 @@ namespace Zallarel.ExpertSystem
         /// <summary>
         ///  Execute rule engine for all rule activation.
         /// </summary>
-        /// <returns>Count of CLIPS unmanaged native method.</returns>
+        /// <returns>The number of rules fired.</returns>
         public long Run()
         {
             // A limit of -1 is passed to request a run with no firing limit.
@@ -131,7 +131,7 @@ namespace Zallarel.ExpertSystem
         }
 
         /// <summary>
-        /// ucceeding router searches go to the router.
+        /// Succeeding router searches go to the router.
         /// </summary>
         /// <param name="router">The router to add.</param>
         public void AddRouter(Router router)

@@ -35,7 +35,7 @@ namespace Zallarel.ExpertSystem
         /// Gets a value stored by a fact in a particular slot in the environment. 
         /// </summary>
         /// <exception cref="Zallarel.ExpertSystem.Interop.ExpertSystemException"/>
-        /// <param name="slotName">The field name to chack.</param>
+        /// <param name="slotName">The slot name to check.</param>
         /// <returns>The value of the fact.</returns>
         public PrimitiveValue GetFactSlot(string slotName)
         {
@@ -55,7 +55,7 @@ namespace Zallarel.ExpertSystem
         /// <summary>
         /// Implicitly converts the current instance data to its equivalent <see cref="System.String"/> enclosed with &lt; and &gt;.
         /// </summary>
-        /// <returns>A <see cref="System.String"/> encosed with &lt; and &gt;.</returns>
+        /// <returns>A <see cref="System.String"/> enclosed with &lt; and &gt;.</returns>
         public override string ToString()
         {
             return string.Format("<Fact-{0}>", this.FactIndex);

@@ -138,7 +138,6 @@ namespace Zallarel.ExpertSystem
 
         object IConvertible.ToType(Type conversionType, IFormatProvider provider)
         {
-            // Unlike the other members, this one passes the provider through to Convert.
             return Convert.ChangeType(this._value, conversionType, provider);
         }
 

@@ -39,8 +39,8 @@ namespace Zallarel.ExpertSystem
         /// <summary>
         /// Directly gets the instance slot value. 
         /// </summary>
-        /// <param name="slotName">The slot to set value.</param>
-        /// <returns>The value of the slot being set.</returns>
+        /// <param name="slotName">The slot to get.</param>
+        /// <returns>The value of the slot.</returns>
         public PrimitiveValue DirectGetSlot(string slotName)
         {
             if (string.IsNullOrWhiteSpace(slotName))

@@ -19,7 +19,7 @@ namespace Zallarel.ExpertSystem
         /// <summary>
         /// Implicitly converts the current instance data to its equivalent <see cref="System.String"/> enclosed with ".
         /// </summary>
-        /// <returns>A <see cref="System.String"/> encosed with ".</returns>
+        /// <returns>A <see cref="System.String"/> enclosed with ".</returns>
         public override string ToString()
         {
             // Wraps the symbol text in double quotes, so the string abc prints as "abc".
